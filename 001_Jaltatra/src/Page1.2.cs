@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using JaltatraKernel;
 using Microsoft.WindowsCE.Forms;
 
 namespace Jaltatra

@@ -7,7 +7,6 @@ using System.Text;
 using System.Diagnostics;
 using System.Media;
 using Microsoft.WindowsCE.Forms;
-using JaltatraCore;
 
 namespace Jaltatra 
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
-using Jaltatra.Controls;
 using Microsoft.Win32;
 using System.Diagnostics;
 using System.Media;
@@ -580,7 +579,7 @@ namespace Jaltatra
             {
                 // CreateSubKey makes the key on first run, so missing values fall back to the
                 // defaults given here.
-                RegistryKey rkconfig = Registry.CurrentUser.CreateSubKey("\\Software\\SelvaTec\\Jaltatra");
+                RegistryKey rkconfig = Registry.CurrentUser.CreateSubKey("Software\\SelvaTec\\Jaltatra");
                 // Each value is read as a DWORD and cast to int. A value stored with another type
                 // throws, and the error path below handles it.
                 this.cfgUpdateWhenAS = (int)rkconfig.GetValue("UpdateWhenAS", 1);
@@ -608,7 +607,7 @@ namespace Jaltatra
             // save configuration
             try
             {
-                RegistryKey rkconfig = Registry.CurrentUser.OpenSubKey("\\Software\\SelvaTec\\Jaltatra", true);
+                RegistryKey rkconfig = Registry.CurrentUser.OpenSubKey("Software\\SelvaTec\\Jaltatra", true);
                 rkconfig.SetValue("UpdateWhenAS", this.cfgUpdateWhenAS, RegistryValueKind.DWord);
                 rkconfig.SetValue("UpdateAutomatic", this.cfgUpdateAuto, RegistryValueKind.DWord);
                 rkconfig.SetValue("UpdateWhenActiveConnOnly", this.cfgUpdateWhenActiveOnly, RegistryValueKind.DWord);
@@ -638,7 +637,7 @@ namespace Jaltatra
             {
                 // Missing values default to: wind not in m/s, validity notice on, connect prompt
                 // on.
-                RegistryKey rkconfig = Registry.CurrentUser.CreateSubKey("\\Software\\SelvaTec\\Jaltatra");
+                RegistryKey rkconfig = Registry.CurrentUser.CreateSubKey("Software\\SelvaTec\\Jaltatra");
                 this.cfgDisplayWindInMS = (int)rkconfig.GetValue("DisplayWindInMS", 0);
                 this.cfgDisplayNotifyValid = (int)rkconfig.GetValue("DisplayNotifyValid", 1);
                 this.cfgDisplayNotifyConnect = (int)rkconfig.GetValue("DisplayNotifyConnect", 1);
@@ -657,7 +656,7 @@ namespace Jaltatra
             // save configuration
             try
             {
-                RegistryKey rkconfig = Registry.CurrentUser.OpenSubKey("\\Software\\SelvaTec\\Jaltatra", true);
+                RegistryKey rkconfig = Registry.CurrentUser.OpenSubKey("Software\\SelvaTec\\Jaltatra", true);
                 rkconfig.SetValue("DisplayWindInMS", this.cfgDisplayWindInMS, RegistryValueKind.DWord);
                 rkconfig.SetValue("DisplayNotifyValid", this.cfgDisplayNotifyValid, RegistryValueKind.DWord);
                 rkconfig.SetValue("DisplayNotifyConnect", this.cfgDisplayNotifyConnect, RegistryValueKind.DWord);

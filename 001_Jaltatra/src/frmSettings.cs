@@ -54,7 +54,7 @@ namespace Jaltatra
                 // zapsat zmeny do registry
                 try
                 {
-                    string s = "\\Comm\\ConnMgr\\Planner\\Settings";
+                    string s = "Comm\\ConnMgr\\Planner\\Settings";
                     RegistryKey rkp = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(s, true);
                     if (rkp != null)
                     {
@@ -195,7 +195,7 @@ namespace Jaltatra
                         rkt.SetValue("Exe", exe, RegistryValueKind.String);
                         rkt.Close();
 
-                        key = "\\Software\\Microsoft\\Today\\Items\\Jaltatra";
+                        key = "Software\\Microsoft\\Today\\Items\\Jaltatra";
                         rkt = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key);
                         rkt.SetValue("DLL", "\\Windows\\JaltatraToday.dll", RegistryValueKind.String);
                         // The item is registered disabled. Only the activation step below sets
@@ -228,7 +228,7 @@ namespace Jaltatra
                         {
                             // Failures in activation, deactivation and removal are ignored with no
                             // log or message, unlike the sys1 to sys3 blocks.
-                            key = "\\Software\\Microsoft\\Today\\Items\\Jaltatra";
+                            key = "Software\\Microsoft\\Today\\Items\\Jaltatra";
                             RegistryKey rkt = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, true);
                             rkt.SetValue("Enabled", 1, RegistryValueKind.DWord);
                             rkt.Close();
@@ -251,7 +251,7 @@ namespace Jaltatra
                         // deaktivace modulu obrazovky Dnes
                         try
                         {
-                            key = "\\Software\\Microsoft\\Today\\Items\\Jaltatra";
+                            key = "Software\\Microsoft\\Today\\Items\\Jaltatra";
                             RegistryKey rkt = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, true);
                             rkt.SetValue("Enabled", 0, RegistryValueKind.DWord);
                             rkt.Close();
@@ -274,7 +274,7 @@ namespace Jaltatra
                     // deaktivace modulu obrazovky Dnes
                     try
                     {
-                        key = "\\Software\\Microsoft\\Today\\Items\\Jaltatra";
+                        key = "Software\\Microsoft\\Today\\Items\\Jaltatra";
                         RegistryKey rkt = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, true);
                         rkt.SetValue("Enabled", 0, RegistryValueKind.DWord);
                         rkt.Close();
@@ -295,7 +295,7 @@ namespace Jaltatra
                         key = "Software\\SelvaTec\\Jaltatra\\Today\\";
                         Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key);
 
-                        key = "\\Software\\Microsoft\\Today\\Items\\Jaltatra";
+                        key = "Software\\Microsoft\\Today\\Items\\Jaltatra";
                         Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key);
                     }
                     catch (Exception)
@@ -324,7 +324,7 @@ namespace Jaltatra
                 // deaktivace modulu obrazovky Dnes
                 try
                 {
-                    string key = "\\Software\\Microsoft\\Today\\Items\\Jaltatra";
+                    string key = "Software\\Microsoft\\Today\\Items\\Jaltatra";
                     RegistryKey rkt = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key, true);
                     rkt.SetValue("Enabled", 0, RegistryValueKind.DWord);
                     rkt.Close();
@@ -360,7 +360,7 @@ namespace Jaltatra
             try
             {
                 // nacteni nastaveni modulu Dnes z registry
-                string s = "\\Software\\Microsoft\\Today\\Items\\Jaltatra";
+                string s = "Software\\Microsoft\\Today\\Items\\Jaltatra";
                 RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(s);
                 if (rk != null)
                 {
@@ -383,7 +383,7 @@ namespace Jaltatra
                     checkBoxActivateToday.Checked = false;
                 }
 
-                s = "\\Comm\\ConnMgr\\Planner\\Settings";
+                s = "Comm\\ConnMgr\\Planner\\Settings";
                 rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(s);
                 if (rk != null)
                 {
@@ -865,6 +865,130 @@ namespace Jaltatra
             this.Name = "DisplaySettingsForm";
             this.Text = "Nastavení zobrazení";
             this.Load += new System.EventHandler(this.DisplaySettingsForm_Load);
+            this.ResumeLayout(false);
+
+		}
+		#endregion
+    }
+    #endregion
+
+    #region class CitySettingsForm
+    /// <summary>
+    /// Chooses the city of the forecast among the cities of jaltatra.dat. Like DisplaySettingsForm
+    /// it must be built with the Page1 constructor.
+    /// </summary>
+    public class CitySettingsForm : System.Windows.Forms.Form
+	{
+        private System.Windows.Forms.MainMenu mainMenu;
+        private System.Windows.Forms.ListBox listBoxCities;
+        private System.Windows.Forms.MenuItem menuItemSave;
+        private System.Windows.Forms.MenuItem menuItemCancel;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label2;
+
+        private Page1 mainForm;
+
+        public CitySettingsForm(Page1 mainForm)
+        {
+            this.mainForm = mainForm;
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+        }
+
+        private void menuItemSave_Click(object sender, System.EventArgs e)
+        {
+            // The list holds the cities in the order of citiesOrdinal, so the index gives the id.
+            if (listBoxCities.SelectedIndex >= 0)
+            {
+                mainForm.DataMgr.currentCity = (string)mainForm.DataMgr.citiesOrdinal[listBoxCities.SelectedIndex];
+                mainForm.RefreshCities();
+            }
+            Close();
+        }
+
+        private void menuItemCancel_Click(object sender, System.EventArgs e)
+        {
+            Close();
+        }
+
+        public void CitySettingsForm_Load(object sender, System.EventArgs e)
+        {
+            // "name, id" as in the combo box of the city panel
+            foreach (string city in mainForm.DataMgr.citiesOrdinal)
+            {
+                listBoxCities.Items.Add((string)mainForm.DataMgr.cities[city] + ", " + city);
+            }
+            listBoxCities.SelectedIndex = mainForm.DataMgr.citiesOrdinal.IndexOf(mainForm.DataMgr.currentCity);
+        }
+
+        #region Windows Form Designer generated code
+        private void InitializeComponent()
+		{
+            this.mainMenu = new System.Windows.Forms.MainMenu();
+            this.menuItemSave = new System.Windows.Forms.MenuItem();
+            this.menuItemCancel = new System.Windows.Forms.MenuItem();
+            this.listBoxCities = new System.Windows.Forms.ListBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // mainMenu
+            // 
+            this.mainMenu.MenuItems.Add(this.menuItemSave);
+            this.mainMenu.MenuItems.Add(this.menuItemCancel);
+            // 
+            // menuItemSave
+            // 
+            this.menuItemSave.Text = "Uložit";
+            this.menuItemSave.Click += new System.EventHandler(this.menuItemSave_Click);
+            // 
+            // menuItemCancel
+            // 
+            this.menuItemCancel.Text = "Zrušit";
+            this.menuItemCancel.Click += new System.EventHandler(this.menuItemCancel_Click);
+            // 
+            // listBoxCities
+            // 
+            this.listBoxCities.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
+            this.listBoxCities.Location = new System.Drawing.Point(2, 20);
+            this.listBoxCities.Name = "listBoxCities";
+            this.listBoxCities.Size = new System.Drawing.Size(234, 240);
+            this.listBoxCities.TabIndex = 0;
+            // 
+            // label1
+            // 
+            this.label1.Font = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Bold);
+            this.label1.Location = new System.Drawing.Point(2, 2);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(232, 16);
+            this.label1.Text = "Místo předpovědi";
+            // 
+            // label2
+            // 
+            this.label2.BackColor = System.Drawing.Color.FromArgb(192, 224, 255);
+            this.label2.ForeColor = System.Drawing.Color.FromArgb(0, 0, 192);
+            this.label2.Location = new System.Drawing.Point(1, 14);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(235, 2);
+            this.label2.Text = "label2";
+            // 
+            // CitySettingsForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.AutoScroll = true;
+            this.ClientSize = new System.Drawing.Size(240, 268);
+            this.ControlBox = false;
+            this.Controls.Add(this.listBoxCities);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Menu = this.mainMenu;
+            this.MinimizeBox = false;
+            this.Name = "CitySettingsForm";
+            this.Text = "Nastavení místa";
+            this.Load += new System.EventHandler(this.CitySettingsForm_Load);
             this.ResumeLayout(false);
 
 		}
