@@ -23,11 +23,14 @@ namespace Jaltatra.Tests
         public readonly List<string> Texts = new List<string>();
         private readonly Timer timer = new Timer();
         private readonly Func<Form, bool> answer;
-        private readonly DialogResult result;
+        public DialogResult Result;
 
         public Dialogs(DialogResult result = DialogResult.Yes, Func<Form, bool> answer = null)
         {
-            this.result = result;
+            // The expiry notice that comes with the first change of panel or page each day ends
+            // in the About dialog; it is closed as the user closes it.
+            answer = answer ?? (form => form is AboutDialog && Close(form));
+            Result = result;
             this.answer = answer;
             timer.Interval = 100;
             timer.Tick += Tick;
@@ -41,7 +44,7 @@ namespace Jaltatra.Tests
                 if (form.GetType().Name == "MessageBoxForm")
                 {
                     Texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    form.DialogResult = result;
+                    form.DialogResult = Result;
                 }
                 else if (form.Modal && answer != null && answer(form))
                 {
@@ -50,9 +53,93 @@ namespace Jaltatra.Tests
             }
         }
 
+        public static bool Close(Form form)
+        {
+            form.Close();
+            return true;
+        }
+
         public void Dispose()
         {
             timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Jaltatra's main window as Program.Main starts it, driven through its own controls, keys
+    /// and menus.
+    /// </summary>
+    sealed class App : IDisposable
+    {
+        public readonly Page1 Page;
+        public readonly Dialogs Dialogs;
+
+        public App(params string[] args)
+        {
+            Dialogs = new Dialogs();
+            Page = new Page1();
+            Page.commandLineArgs = args;
+            Page.Show();
+            Wait(() => Threads.All(h => h != IntPtr.Zero));
+        }
+
+        /// <summary>
+        /// The events of RefreshProc, ASUpdateProc and AutoMainUpdateProc; each thread drops its
+        /// handle when it ends.
+        /// </summary>
+        public IntPtr[] Threads
+        {
+            get { return new[] { "hRefreshEvent", "hASUpdateEvent", "hAutoMainUpdateEvent" }.Select(f => (IntPtr)Device.Field(Page, f)).ToArray(); }
+        }
+
+        public Control this[string name]
+        {
+            get { return (Control)Device.Field(Page, name); }
+        }
+
+        public string Text(string name)
+        {
+            return this[name].Text;
+        }
+
+        public void Click(string name)
+        {
+            Device.Call(this[name], "OnClick", EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        public void Key(Keys key)
+        {
+            Device.Call(Page, "OnKeyDown", new KeyEventArgs(key));
+            Application.DoEvents();
+        }
+
+        public void Menu(string name)
+        {
+            ((MenuItem)Device.Field(Page, name)).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Pumps the window's messages until the condition holds, for at most the given time.
+        /// </summary>
+        public static bool Wait(Func<bool> condition, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        public void Dispose()
+        {
+            if (!Page.IsDisposed)
+                Page.Close();
+            Wait(() => Threads.All(h => h == IntPtr.Zero));
+            Dialogs.Dispose();
         }
     }
 
@@ -64,6 +151,44 @@ namespace Jaltatra.Tests
         public static string Data(string name)
         {
             return Path.Combine(Folder, "Data", name);
+        }
+
+        /// <summary>
+        /// A fresh device: default settings, no cached forecast, no radar images.
+        /// </summary>
+        public static void Reset()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(Key, false);
+            // The icons for other programs may still be being copied by the last window.
+            foreach (string dir in new[] { "Data", "Img" })
+                App.Wait(() =>
+                {
+                    try
+                    {
+                        if (Directory.Exists(Path.Combine(Folder, dir)))
+                            Directory.Delete(Path.Combine(Folder, dir), true);
+                        return true;
+                    }
+                    catch (IOException)
+                    {
+                        return false;
+                    }
+                });
+        }
+
+        /// <summary>
+        /// Twenty periods three hours apart, the fourth of them current (begun ten minutes ago):
+        /// 10 °C, pressure 1000 + index, the wind, precipitation and clouds given.
+        /// </summary>
+        public static DateTime[] WriteForecast(string city, string weather = "N 12,0.03,50")
+        {
+            DateTime now = DateTime.UtcNow;
+            now = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0, DateTimeKind.Utc);
+            DateTime[] times = Enumerable.Range(0, 20).Select(i => now.AddMinutes(-10).AddHours(3 * (i - 3))).ToArray();
+            string[] w = weather.Split(',');
+            WriteCache(Data("jaltatra." + city), now.AddHours(-now.Hour % 6).AddMinutes(-now.Minute),
+                times.Select((t, i) => Period(t, "50,0," + w[0] + "," + w[1] + "," + (1000 + i) + "," + w[2])));
+            return times.Select(t => t.ToLocalTime()).ToArray();
         }
 
         /// <summary>
