@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -22,16 +24,12 @@ namespace Jaltatra.Tests
     {
         public readonly List<string> Texts = new List<string>();
         private readonly Timer timer = new Timer();
-        private readonly Func<Form, bool> answer;
+        public Func<Form, bool> Answer;
         public DialogResult Result;
 
-        public Dialogs(DialogResult result = DialogResult.Yes, Func<Form, bool> answer = null)
+        public Dialogs(DialogResult result = DialogResult.Yes)
         {
-            // The expiry notice that comes with the first change of panel or page each day ends
-            // in the About dialog; it is closed as the user closes it.
-            answer = answer ?? (form => form is AboutDialog && Close(form));
             Result = result;
-            this.answer = answer;
             timer.Interval = 100;
             timer.Tick += Tick;
             timer.Start();
@@ -46,7 +44,8 @@ namespace Jaltatra.Tests
                     Texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                     form.DialogResult = Result;
                 }
-                else if (form.Modal && answer != null && answer(form))
+                // Other dialogs, as the About dialog that ends the expiry notice, are closed.
+                else if (form.Modal && (Answer != null && Answer(form) || Close(form)))
                 {
                     Texts.Add(form.Text);
                 }
@@ -143,10 +142,85 @@ namespace Jaltatra.Tests
         }
     }
 
+    /// <summary>
+    /// The forecast server's replacement from stubs/forecast, as Jaltatra's HTTP proxy.
+    /// </summary>
+    sealed class Server : IDisposable
+    {
+        public readonly List<string> Log = new List<string>();
+        private readonly System.Diagnostics.Process process;
+        private readonly IWebProxy proxy = WebRequest.DefaultWebProxy;
+
+        public Server()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("python3", "-u server.py " + port);
+            start.WorkingDirectory = Path.Combine(Device.Folder, "forecast");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            process = System.Diagnostics.Process.Start(start);
+            process.OutputDataReceived += (s, e) => { lock (Log) if (e.Data != null) Log.Add(e.Data); };
+            process.BeginOutputReadLine();
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            App.Wait(() =>
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", port).Close();
+                    return true;
+                }
+                catch (SocketException)
+                {
+                    return false;
+                }
+            });
+        }
+
+        public int Hits
+        {
+            get { lock (Log) return Log.Count(l => l.StartsWith("counter TOPLIST_COUNTER_ID ")); }
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+                process.Kill();
+            process.WaitForExit();
+            WebRequest.DefaultWebProxy = proxy;
+        }
+    }
+
     static class Device
     {
         public static readonly string Folder = Path.GetDirectoryName(typeof(Page1).Assembly.Location);
         public const string Key = "Software\\SelvaTec\\Jaltatra";
+
+        /// <summary>
+        /// Deletes the values of a key and its subkeys. The keys stay, as the windows of earlier
+        /// tests may still be writing to them.
+        /// </summary>
+        private static void Clear(RegistryKey key)
+        {
+            foreach (string name in key.GetSubKeyNames())
+                Clear(key.OpenSubKey(name, true));
+            foreach (string name in key.GetValueNames())
+                key.DeleteValue(name);
+            key.Close();
+        }
+
+        /// <summary>
+        /// A value under Software\SelvaTec\Jaltatra, null when missing.
+        /// </summary>
+        public static object Value(string key, string name)
+        {
+            // Opened afresh and closed each time: Mono keeps an open key's values apart from the
+            // writes made through the same key under another spelling (as "Extern\\").
+            using (RegistryKey k = Registry.CurrentUser.OpenSubKey(Key + "\\" + key))
+                return k == null ? null : k.GetValue(name);
+        }
 
         public static string Data(string name)
         {
@@ -158,7 +232,7 @@ namespace Jaltatra.Tests
         /// </summary>
         public static void Reset()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(Key, false);
+            Clear(Registry.CurrentUser.CreateSubKey(Key));
             // The icons for other programs may still be being copied by the last window.
             foreach (string dir in new[] { "Data", "Img" })
                 App.Wait(() =>

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Jaltatra;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Jaltatra.Tests
@@ -126,22 +125,19 @@ namespace Jaltatra.Tests
             DateTime[] t = Device.WriteForecast("LKMT", "N 30,0.5,95");
             using (App app = new App())
             {
-                RegistryKey today = Registry.CurrentUser.OpenSubKey(Device.Key + "\\Today");
-                Assert.Equal(1, today.GetValue("Updated"));
+                Assert.Equal(1, Device.Value("Today", "Updated"));
                 for (int n = 1; n <= 4; n++)
                 {
-                    RegistryKey slot = Registry.CurrentUser.OpenSubKey(Device.Key + "\\Today\\" + n);
-                    Assert.EndsWith(Hour(t[2 + n]), (string)slot.GetValue("Time"));
-                    Assert.Equal("9/11 °C", slot.GetValue("Temp"));
-                    Assert.Equal(Device.Folder + "\\Skin\\s5d1.png", slot.GetValue("Pic"));
+                    Assert.EndsWith(Hour(t[2 + n]), (string)Device.Value("Today\\" + n, "Time"));
+                    Assert.Equal("9/11 °C", Device.Value("Today\\" + n, "Temp"));
+                    Assert.Equal(Device.Folder + "\\Skin\\s5d1.png", Device.Value("Today\\" + n, "Pic"));
                 }
 
                 // written by a thread of its own, the city last
-                Assert.True(App.Wait(() => Registry.GetValue("HKEY_CURRENT_USER\\" + Device.Key + "\\Extern", "City", null) != null));
-                RegistryKey extern1 = Registry.CurrentUser.OpenSubKey(Device.Key + "\\Extern\\1");
-                Assert.Equal("S   30 km/h", extern1.GetValue("Wind"));
-                Assert.Equal("1003 hPa  [+]", extern1.GetValue("Presure"));
-                Assert.Equal("Mnichovo Hradiště", Registry.CurrentUser.OpenSubKey(Device.Key + "\\Extern").GetValue("City"));
+                Assert.True(App.Wait(() => Device.Value("Extern", "City") != null));
+                Assert.Equal("Mnichovo Hradiště", Device.Value("Extern", "City"));
+                Assert.Equal("S   30 km/h", Device.Value("Extern\\1", "Wind"));
+                Assert.Equal("1003 hPa  [+]", Device.Value("Extern\\1", "Presure"));
                 foreach (string icon in new[] { "Icon1.png", "Icon4.png", "IconBig4.png", "WarnIcon1.png" })
                     Assert.True(File.Exists(Device.Data(icon)), icon);
             }

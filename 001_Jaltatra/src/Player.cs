@@ -32,11 +32,9 @@ namespace Jaltatra
 
 		public void PlaySound()
 		{
+			// asynchronously, as the sync sound must not hold up the window
 			waveOutSetVolume(IntPtr.Zero, (uint)Volume);
-			using (SoundPlayer player = new SoundPlayer(Sound))
-			{
-				player.PlaySync();
-			}
+			new SoundPlayer(Sound).Play();
 		}
 	}
 }
