@@ -108,7 +108,9 @@ namespace Jaltatra.Tests
 
                 AlphaPictureBox image = (AlphaPictureBox)app["imageRadar"];
                 Assert.Same(AlphaImageContainer.CreateFromFile(Device.Folder + "\\Img\\radar0.gif"), image.Image);
-                Assert.Equal(System.Drawing.Color.Green, app["labelImageSyncNextText"].ForeColor);
+                // green while the next sync (the next :05 or :35) is ahead, red when due
+                bool ahead = (DateTime)Device.Field(app.Page, "nextRadSync") > DateTime.Now;
+                Assert.Equal(ahead ? System.Drawing.Color.Green : System.Drawing.Color.LightCoral, app["labelImageSyncNextText"].ForeColor);
                 Assert.NotEqual("", app.Text("labelImageSync"));
                 for (int n = 1; n < 8; n++)
                     app.Key(Keys.Up);
