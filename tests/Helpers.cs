@@ -148,6 +148,7 @@ namespace Jaltatra.Tests
     sealed class Server : IDisposable
     {
         public readonly List<string> Log = new List<string>();
+        public readonly string Proxy;
         private readonly System.Diagnostics.Process process;
         private readonly IWebProxy proxy = WebRequest.DefaultWebProxy;
 
@@ -164,7 +165,8 @@ namespace Jaltatra.Tests
             process = System.Diagnostics.Process.Start(start);
             process.OutputDataReceived += (s, e) => { lock (Log) if (e.Data != null) Log.Add(e.Data); };
             process.BeginOutputReadLine();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            Proxy = "http://127.0.0.1:" + port;
+            WebRequest.DefaultWebProxy = new WebProxy(Proxy);
             App.Wait(() =>
             {
                 try
@@ -182,6 +184,11 @@ namespace Jaltatra.Tests
         public int Hits
         {
             get { lock (Log) return Log.Count(l => l.StartsWith("counter TOPLIST_COUNTER_ID ")); }
+        }
+
+        public int Requests(string page)
+        {
+            lock (Log) return Log.Count(l => l.Contains("/weather/" + page));
         }
 
         public void Dispose()
