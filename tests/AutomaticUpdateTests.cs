@@ -31,7 +31,10 @@ namespace Jaltatra.Tests
             using (Process jaltatra = Process.Start(info))
             {
                 bool done = App.Wait(until, seconds);
-                jaltatra.Kill();
+                // faketime waits for the mono process it started: that one is stopped, and
+                // faketime ends with it
+                using (Process kill = Process.Start("pkill", "-P " + jaltatra.Id))
+                    kill.WaitForExit();
                 jaltatra.WaitForExit();
                 return done;
             }

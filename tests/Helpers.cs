@@ -24,6 +24,7 @@ namespace Jaltatra.Tests
     {
         public readonly List<string> Texts = new List<string>();
         private readonly Timer timer = new Timer();
+        private readonly HashSet<Form> answered = new HashSet<Form>();
         public Func<Form, bool> Answer;
         public DialogResult Result;
 
@@ -37,7 +38,7 @@ namespace Jaltatra.Tests
 
         private void Tick(object sender, EventArgs e)
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && answered.Add(f)).ToArray())
             {
                 if (form.GetType().Name == "MessageBoxForm")
                 {
@@ -45,7 +46,7 @@ namespace Jaltatra.Tests
                     form.DialogResult = Result;
                 }
                 // Other dialogs, as the About dialog that ends the expiry notice, are closed.
-                else if (form.Modal && (Answer != null && Answer(form) || Close(form)))
+                else if (Answer != null && Answer(form) || Close(form))
                 {
                     Texts.Add(form.Text);
                 }

@@ -344,8 +344,8 @@ namespace Jaltatra
         /// </summary>
         public void SystemSettingsForm_Load(object sender, System.EventArgs e)
         {
-            // This path is fixed, while Save builds its path from the Startup special folder.
-            string ss = "\\Windows\\StartUp\\Jaltatra.lnk";
+            // The shortcut that Save writes into the Startup special folder.
+            string ss = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Startup) + "\\Jaltatra.lnk";
             if (File.Exists(ss))
             {
                 checkBoxAutostart.Checked = true;
