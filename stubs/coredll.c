@@ -3,8 +3,10 @@
  * It is not the device. It keeps what the programs rely on working for real: named events that
  * block and wake, and the table of user notifications whose time triggers set their named event
  * when the process's clock reaches the start time. Window, drawing, power and sound calls get
- * plain answers: there is no taskbar, no Today screen host, no backlight and no speaker here.
+ * plain answers: there is no taskbar, no backlight and no speaker here, and the Today screen
+ * host only paints the Today item's background and gives its text colour.
  */
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -353,7 +355,24 @@ int EnableWindow(intptr_t hWnd, int enable) { return 0; }
 intptr_t GetForegroundWindow(void) { return 0; }
 intptr_t GetCapture(void) { return 0; }
 intptr_t GetParent(intptr_t hWnd) { return 0; }
-intptr_t SendMessage(intptr_t hWnd, int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+/*
+ * The Today screen host: asked for its text colour (WM_USER + 100) it answers white, and asked to
+ * paint its background into the HDC of a Today item (message 1235, the HDC in wParam) it paints it
+ * black. Under Mono an HDC is the Graphics of libgdiplus, which the process has loaded.
+ */
+intptr_t SendMessage(intptr_t hWnd, int msg, intptr_t wParam, intptr_t lParam)
+{
+    static int (*clear)(void *graphics, uint32_t argb);
+    if (msg == 0x0400 + 100)
+        return 0x00FFFFFF;
+    if (msg == 1235 && wParam != 0) {
+        if (clear == NULL)
+            clear = dlsym(dlopen("libgdiplus.so.0", RTLD_LAZY), "GdipGraphicsClear");
+        if (clear)
+            clear((void *)wParam, 0xFF000000);
+    }
+    return 0;
+}
 uint32_t GetWindowLong(intptr_t hWnd, int index) { return 0; }
 void SetWindowLong(intptr_t hWnd, int index, uint32_t value) { }
 int BitBlt(intptr_t dest, int x, int y, int w, int h, intptr_t src, int xs, int ys, uint32_t rop) { return 1; }

@@ -6,7 +6,9 @@ using System.Windows.Forms;
 namespace Jaltatra
 {
 	/// <summary>
-	/// Shows its Image, stretched to its bounds, with the image's transparency over the parent.
+	/// Shows its Image, stretched to its bounds, with the image's transparency over the parent's
+	/// colour. (A transparent BackColor would have Mono paint the whole parent below it, and the
+	/// Today item's OnPaint refreshes these boxes.)
 	/// </summary>
 	public class AlphaPictureBox : Control
 	{
@@ -16,12 +18,6 @@ namespace Jaltatra
 		/// Raised on a double tap, after the Click of the first tap.
 		/// </summary>
 		public event EventHandler DoubleClickEx;
-
-		public AlphaPictureBox()
-		{
-			SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer, true);
-			BackColor = System.Drawing.Color.Transparent;
-		}
 
 		public Image Image
 		{

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.WindowsCE.Forms;
+using Message = Microsoft.WindowsCE.Forms.Message;
 using Jaltatra;
 
 namespace JaltatraTodayItem
@@ -301,7 +302,7 @@ namespace JaltatraTodayItem
             // it is absent.
             System.Reflection.Module[] modules = (System.Reflection.Assembly.GetExecutingAssembly()).GetModules();
             string folder = System.IO.Path.GetDirectoryName(modules[0].FullyQualifiedName);
-            folder += "\\Jaltatra.exe";
+            folder = System.IO.Path.Combine(folder, "Jaltatra.exe");
 
 			if (System.IO.File.Exists(folder))
 			{
