@@ -25,7 +25,6 @@ namespace OpenNETCF.Win32.Notify
 
     public enum NotificationEvent
     {
-        None = 0,
         NetConnect = 5
     }
 

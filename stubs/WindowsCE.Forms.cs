@@ -11,7 +11,6 @@ namespace Microsoft.WindowsCE.Forms
         public int Msg;
         public IntPtr WParam;
         public IntPtr LParam;
-        public IntPtr Result;
     }
 
     public class MessageWindow
@@ -21,7 +20,7 @@ namespace Microsoft.WindowsCE.Forms
 
         public static void SendMessage(ref Message m)
         {
-            m.Result = SendMessageNative(m.HWnd, m.Msg, m.WParam, m.LParam);
+            SendMessageNative(m.HWnd, m.Msg, m.WParam, m.LParam);
         }
     }
 

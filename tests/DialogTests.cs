@@ -17,7 +17,6 @@ namespace Jaltatra.Tests
         public DialogTests()
         {
             Device.Reset();
-            Registry.LocalMachine.DeleteSubKeyTree(TodayItem, false);
         }
 
         private static CheckBox Box(Form form, string name)

@@ -241,6 +241,7 @@ namespace Jaltatra.Tests
         public static void Reset()
         {
             Clear(Registry.CurrentUser.CreateSubKey(Key));
+            Registry.LocalMachine.DeleteSubKeyTree("Software\\Microsoft\\Today\\Items\\Jaltatra", false);
             // The icons for other programs may still be being copied by the last window.
             foreach (string dir in new[] { "Data", "Img" })
                 App.Wait(() =>
