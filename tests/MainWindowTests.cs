@@ -81,7 +81,7 @@ namespace Jaltatra.Tests
         [Fact]
         public void PanelsGoFromTheMainViewToTheRadarAndTheCityList()
         {
-            DateTime[] t = Device.WriteForecast("LKMT");
+            Device.WriteForecast("LKMT");
             Device.WriteForecast("LKTB", "CALM,0,90");
             using (App app = new App())
             {
