@@ -17,6 +17,7 @@ namespace Jaltatra.Tests
         public DialogTests()
         {
             Device.Reset();
+            Registry.LocalMachine.DeleteSubKeyTree(TodayItem, false);
         }
 
         private static CheckBox Box(Form form, string name)

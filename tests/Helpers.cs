@@ -139,6 +139,10 @@ namespace Jaltatra.Tests
             if (!Page.IsDisposed)
                 Page.Close();
             Wait(() => Threads.All(h => h == IntPtr.Zero));
+            // Each forecast shown starts a thread writing the data for other programs (half a
+            // second's pause, then files and registry); it ends before the next test clears
+            // them, as Mono's registry does not take both at once.
+            System.Threading.Thread.Sleep(1000);
             Dialogs.Dispose();
         }
     }
@@ -241,7 +245,6 @@ namespace Jaltatra.Tests
         public static void Reset()
         {
             Clear(Registry.CurrentUser.CreateSubKey(Key));
-            Registry.LocalMachine.DeleteSubKeyTree("Software\\Microsoft\\Today\\Items\\Jaltatra", false);
             // The icons for other programs may still be being copied by the last window.
             foreach (string dir in new[] { "Data", "Img" })
                 App.Wait(() =>

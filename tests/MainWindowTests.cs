@@ -179,6 +179,8 @@ namespace Jaltatra.Tests
             Assert.True(App.Wait(() => (IntPtr)Device.Field(page, "hAutoMainUpdateEvent") != IntPtr.Zero));
             page.Close();
             Assert.True(App.Wait(() => (IntPtr)Device.Field(page, "hAutoMainUpdateEvent") == IntPtr.Zero));
+            // as App.Dispose: the data for other programs is written before the next test
+            System.Threading.Thread.Sleep(1000);
         }
 
         [Fact]
