@@ -13,7 +13,7 @@ it as its HTTP proxy (http_proxy=http://127.0.0.1:PORT), so requests arrive as
                           "dd.MM,HH:mm,tempF,temp850,WIND,precip,pressure,clouds", times in UTC
   radar.php?req=checknew  the stamp of the newest radar image
   radar.php[?image=N]     the newest radar image, or the N-th newest (0 the newest)
-  dot.asp?id=ID           counts the hits of ID, keeps the Referer, answers with an image
+  dot.asp?id=ID           counts the hits of ID, logs them with the Referer, answers with an image
 Each request is logged on standard output.
 """
 import datetime
@@ -45,7 +45,6 @@ def radar_images():
 class Handler(BaseHTTPRequestHandler):
     forecast = load_forecast()
     hits = {}
-    referers = {}
 
     def reply(self, status, body, content_type="text/plain"):
         self.send_response(status)
@@ -96,8 +95,7 @@ class Handler(BaseHTTPRequestHandler):
 
     def counter(self, counter_id):
         self.hits[counter_id] = self.hits.get(counter_id, 0) + 1
-        self.referers[counter_id] = self.headers.get("Referer", "")
-        print("counter %s hits=%d referer=%s" % (counter_id, self.hits[counter_id], self.referers[counter_id]), flush=True)
+        print("counter %s hits=%d referer=%s" % (counter_id, self.hits[counter_id], self.headers.get("Referer", "")), flush=True)
         self.reply(200, PIXEL, "image/gif")
 
     def log_message(self, format, *args):
