@@ -44,6 +44,21 @@ namespace Jaltatra.Tests
         }
 
         [Fact]
+        public void ForecastsPastNewYearFallInTheNextYear()
+        {
+            Device.WriteCache(cache, new DateTime(2026, 12, 31, 18, 0, 0), new[] {
+                "31.12,21:00,50,-2,CALM,0.00,1015,10",
+                "01.01,00:00,50,-2,CALM,0.00,1015,10" });
+            DataManager data = new DataManager();
+            data.currentCity = "LKMT";
+            data.Init(cache);
+
+            WeatherInfo[] w = data.forecast.Cast<WeatherInfo>().ToArray();
+            Assert.Equal(new DateTime(2026, 12, 31, 21, 0, 0, DateTimeKind.Utc).ToLocalTime(), w[0].time);
+            Assert.Equal(new DateTime(2027, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(), w[1].time);
+        }
+
+        [Fact]
         public void ABrokenLineLeavesTheDataInvalidAndSaysWhy()
         {
             using (Dialogs dialogs = new Dialogs(System.Windows.Forms.DialogResult.OK))

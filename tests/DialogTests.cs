@@ -232,8 +232,11 @@ namespace Jaltatra.Tests
                 Assert.InRange(centre.X, screen.Width / 2 - 2, screen.Width / 2 + 2);
                 Assert.InRange(centre.Y, screen.Height / 2 - 20, screen.Height / 2 + 20);
 
-                app.Dialogs.Answer = form => form is QuickBar && Device.Call(form, "OnDeactivate", EventArgs.Empty) == null;
+                QuickBar bar = null;
+                app.Dialogs.Answer = form => (bar = form as QuickBar) != null && Device.Call(form, "OnDeactivate", EventArgs.Empty) == null;
                 app.Click("buttonImageSync");
+                // the timer that closed it stops with it
+                Assert.False(((Timer)Device.Field(bar, "timer")).Enabled);
                 Assert.Equal(0, server.Requests("radar.php"));
                 Assert.False(File.Exists(Path.Combine(Device.Folder, "Img", "radar0.gif")));
             }

@@ -142,6 +142,49 @@ namespace Jaltatra.Tests
             }
         }
 
+        // random pixels, so the GIF is far larger than the 8000 bytes read at first
+        private static byte[] LargeImage(int seed)
+        {
+            Random random = new Random(seed);
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(200, 200))
+            using (MemoryStream gif = new MemoryStream())
+            {
+                for (int x = 0; x < 200; x++)
+                    for (int y = 0; y < 200; y++)
+                        bitmap.SetPixel(x, y, System.Drawing.Color.FromArgb(random.Next(0x1000000) | unchecked((int)0xff000000)));
+                bitmap.Save(gif, System.Drawing.Imaging.ImageFormat.Gif);
+                return gif.ToArray();
+            }
+        }
+
+        [Fact]
+        public void LargeRadarImagesAreSavedWholeOnTheirOwnAndByHand()
+        {
+            string radar = Path.Combine(Device.Folder, "forecast", "radar");
+            string[] newer = { Path.Combine(radar, "209912312355.gif"), Path.Combine(radar, "209912312358.gif") };
+            using (Server server = new Server())
+            using (App app = new App())
+            {
+                try
+                {
+                    File.WriteAllBytes(newer[0], LargeImage(1));
+                    Assert.InRange(new FileInfo(newer[0]).Length, 8001, int.MaxValue);
+                    Device.Call(app.Page, "DoAutomaticRadUpdate");
+                    Assert.Equal(File.ReadAllBytes(newer[0]), Image(0));
+
+                    File.WriteAllBytes(newer[1], LargeImage(2));
+                    app.Menu("menuItemRefreshRad");
+                    Assert.Equal(File.ReadAllBytes(newer[1]), Image(0));
+                    Assert.Equal(File.ReadAllBytes(newer[0]), Image(1));
+                }
+                finally
+                {
+                    File.Delete(newer[0]);
+                    File.Delete(newer[1]);
+                }
+            }
+        }
+
         private static bool Press(Form form, string button)
         {
             ((Button)form.Controls[button]).PerformClick();

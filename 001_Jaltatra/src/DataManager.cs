@@ -108,9 +108,11 @@ namespace Jaltatra
               //time
               String[] timeDate = lineTokens[0].Split('.');
               String[] timeTime = lineTokens[1].Split(':');
-              // Lines carry only day.month, so the year comes from the run time. Nothing is sorted
-              // here, so the file must already be chronological.
+              // Lines carry only day.month, so the year comes from the run time, and a month
+              // before the run's (January after a December run) is in the next year. Nothing is
+              // sorted here, so the file must already be chronological.
               info.time = new DateTime(this.runTime.Year, Convert.ToInt32(timeDate[1]), Convert.ToInt32(timeDate[0]), Convert.ToInt32(timeTime[0]), Convert.ToInt32(timeTime[1]), 0);
+              if (info.time.Month < this.runTime.Month) info.time = info.time.AddYears(1);
               info.time = info.time.ToLocalTime();
 
               //temperature
@@ -499,8 +501,8 @@ namespace Jaltatra
 
       double fres;
       fres = (9 * ((double)valueC) / 5) + 32;
-      // Ceiling rather than rounding, so -1 C gives 30.2 and thus 31 F.
-      result = (int)Math.Ceiling(fres);
+      // Rounded to the nearest degree, so -1 C gives 30.2 and thus 30 F.
+      result = (int)Math.Round(fres);
       return result;
     }
 	}

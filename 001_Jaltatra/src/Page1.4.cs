@@ -92,6 +92,7 @@ namespace Jaltatra
                 if (wex.Response != null)
                 {
                     error += " (" + ((HttpWebResponse)wex.Response).StatusDescription + ").";
+                    wex.Response.Close();
                 }
             }
 			catch (Exception ex)
@@ -162,8 +163,9 @@ namespace Jaltatra
 				int totalRead = 0;
 				while (readed == false)
 				{
-					// Reads in 256-byte chunks into the 8000-byte buffer, each appended at
-					// totalRead, until Read returns 0 at the end of the stream.
+					// Reads in 256-byte chunks, each appended at totalRead, until Read returns 0 at
+					// the end of the stream. The buffer doubles when the next chunk would not fit.
+					if (totalRead + 256 > dataBuf.Length) Array.Resize(ref dataBuf, dataBuf.Length * 2);
 					int read = br.Read(dataBuf, totalRead, 256);
 					totalRead += read;
 					if (read == 0) readed = true;
@@ -221,8 +223,9 @@ namespace Jaltatra
 				actRadStamp = curStamp;
                 UpdateTimestampFile();
 			}
-			catch (WebException)
+			catch (WebException wex)
 			{
+				if (wex.Response != null) wex.Response.Close();
 			}
 			catch (Exception ex)
 			{

@@ -993,6 +993,7 @@ namespace Jaltatra
 					NotifyUser("Aktualizace dat se nezdařila. Nepodařilo se navázat spojení se serverem. " + s + "\n\n" + 
 								"Zkontrolujte připojení k Internetu a/nebo opakujte akci později.", true);
 				}
+				if (wex.Response != null) wex.Response.Close();
 			}
 			catch(Exception ex)
 			{

@@ -102,6 +102,7 @@ namespace Jaltatra
                 actStamp2 = actStamp2.Trim(new char[] { '0' });
                 if (actStamp2.Length < 4)
                 {
+                    Cursor.Current = Cursors.Default;
                     NotifyUser("Aktualizace dat se nezdařila. Nepodařilo se navázat spojení se serverem. Server není dostupný nebo je přetížen. Zkuste to později.", true);
                     return false;
                 }
@@ -142,8 +143,10 @@ namespace Jaltatra
                 bool dataIn = false;
                 int iToRead = 0;
                 // Keep reading until the stream returns 0, which means the response has ended.
+                // The buffer doubles when the next 256 bytes would not fit.
                 while (dataIn == false)
                 {
+                    if (iToRead + 256 > buffer.Length) System.Array.Resize(ref buffer, buffer.Length * 2);
                     int iTmp = webStreamReader.Read(buffer, iToRead, 256);
                     iToRead += iTmp;
                     if (iTmp == 0) dataIn = true;
@@ -231,6 +234,7 @@ namespace Jaltatra
                 if (e.Response != null)
                 {
                     detail+=" (" + ((System.Net.HttpWebResponse)e.Response).StatusDescription + ").";
+                    e.Response.Close();
                 }
                 // On failure the cursor is reset here, because lastInBatch may be false and the
                 // tail code would then leave the wait cursor showing.

@@ -361,6 +361,8 @@ namespace Jaltatra
 
         private bool stopSyncThread;
 
+        private System.Threading.Thread syncThread;
+
         private bool doRefresh;
 
         private bool doMainUpdate;

@@ -154,8 +154,8 @@ namespace Jaltatra
 			th.Start();
 			System.Threading.Thread th3 = new System.Threading.Thread(new System.Threading.ThreadStart(ASUpdateProc));
 			th3.Start();
-			System.Threading.Thread th5 = new System.Threading.Thread(new System.Threading.ThreadStart(AutoMainUpdateProc));
-			th5.Start();
+			syncThread = new System.Threading.Thread(new System.Threading.ThreadStart(AutoMainUpdateProc));
+			syncThread.Start();
 			timerRefresh.Interval = 30000;
 			timerRefresh.Enabled = true;
 
@@ -443,20 +443,22 @@ namespace Jaltatra
 
 		/// <summary>
 		/// Old and new waiters must not share the named event, so this waits until the old thread
-		/// has closed its handle before starting another. If the old thread never clears
-		/// hAutoMainUpdateEvent, this loop never ends.
+		/// has closed its handle and ended before starting another. The event is set again while
+		/// the old thread lives, in case it created it after the first look.
 		/// </summary>
 		private void RestartMainSyncThread()
 		{
 			stopSyncThread = true;
 			if (hAutoMainUpdateEvent != (IntPtr) 0)
 				SetEvent(hAutoMainUpdateEvent);
-			while (hAutoMainUpdateEvent != (IntPtr) 0)
+			while (hAutoMainUpdateEvent != (IntPtr) 0 || syncThread.IsAlive)
 			{
+				if (hAutoMainUpdateEvent != (IntPtr) 0)
+					SetEvent(hAutoMainUpdateEvent);
 				Thread.Sleep(100);
 			}
-			System.Threading.Thread th4 = new System.Threading.Thread(new System.Threading.ThreadStart(AutoMainUpdateProc));
-			th4.Start();
+			syncThread = new System.Threading.Thread(new System.Threading.ThreadStart(AutoMainUpdateProc));
+			syncThread.Start();
 		}
 
 
@@ -947,7 +949,10 @@ namespace Jaltatra
 				string msg = "";
 				msg = msg + "\nStatus: " + wex.Status;
 				if (wex.Response != null)
+				{
 					msg = msg + " (" + ((HttpWebResponse) wex.Response).StatusDescription + ").";
+					wex.Response.Close();
+				}
 
 				Cursor.Current = Cursors.Default;
 				NotifyUser("Aktualizace dat se nezdařila. Nepodařilo se navázat spojení se serverem. " + msg + "\n\nZkontrolujte připojení k Internetu a/nebo opakujte akci později.",

@@ -203,7 +203,8 @@ namespace Jaltatra
 
     private void timer_Tick(object sender, System.EventArgs e)
     {
-      // A tick only follows deactivation, so it counts as a cancel.
+      // A tick only follows deactivation, so it counts as a cancel. It comes once.
+      timer.Enabled = false;
       Choice = 0;
       this.Close();
     }

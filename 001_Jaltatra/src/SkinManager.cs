@@ -39,11 +39,13 @@ namespace Jaltatra
 			// A 240x320 screen, for example, loads Skin\240x320.skin from the application folder.
 			String fileName = path + Screen.PrimaryScreen.Bounds.Width.ToString() + "x" + 
 				Screen.PrimaryScreen.Bounds.Height.ToString() + ".skin";
+			FileStream fstreamReadFile = null;
+			StreamReader usReadFile = null;
 			try
 			{
-				FileStream fstreamReadFile = new FileStream(fileName, FileMode.Open);
+				fstreamReadFile = new FileStream(fileName, FileMode.Open);
 				fstreamReadFile.Position = 0;
-				StreamReader usReadFile = new StreamReader(fstreamReadFile, Encoding.UTF8);
+				usReadFile = new StreamReader(fstreamReadFile, Encoding.UTF8);
 				String tmp = "";
 				while((tmp=usReadFile.ReadLine())!=null)
 				{
@@ -71,6 +73,8 @@ namespace Jaltatra
 			}
 			catch(Exception)
 			{
+				if (usReadFile != null) usReadFile.Close();
+				if (fstreamReadFile != null) fstreamReadFile.Close();
 			}
 			return initialized;
 		}
