@@ -179,10 +179,13 @@ namespace JaltatraTodayItem
                 labelTemp3.Draw(e.Graphics);
                 labelTemp4.Draw(e.Graphics);
 
-                // release hdc's
+                // release hdc's, then the memory bitmap and its graphics
                 gr.ReleaseHdc(mdc);
                 e.Graphics.ReleaseHdc(pdc);
                 g.ReleaseHdc(sdc);
+                gr.Dispose();
+                g.Dispose();
+                b.Dispose();
             }
             catch (Exception ex)
             {
@@ -311,6 +314,7 @@ namespace JaltatraTodayItem
 				proc.StartInfo.Arguments = null;
 				proc.StartInfo.UseShellExecute = true;
 				proc.Start();
+				proc.Close();
 			}
 		}
 
