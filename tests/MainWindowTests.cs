@@ -52,6 +52,20 @@ namespace Jaltatra.Tests
         }
 
         [Fact]
+        public void ACacheNearItsEndShowsWhatIsLeft()
+        {
+            // about four days old: the current period and one more
+            DateTime now = DateTime.UtcNow.AddMinutes(-10);
+            Device.WriteCache(Device.Data("jaltatra.LKMT"), now.AddHours(-90), new[] { -3, 0, 3 }.Select(h => Device.Period(now.AddHours(h), "50,0,CALM,0,1000,10")));
+            using (App app = new App())
+            {
+                Assert.Equal("Teplota: 9°C / 11°C", app.Text("labelMainTemp"));
+                Assert.EndsWith(Hour(now.AddHours(3).ToLocalTime()), app.Text("labelMainS1Hdr"));
+                Assert.False(app.Page.IsDisposed);
+            }
+        }
+
+        [Fact]
         public void PagesShowFourPeriodsEachAndADoubleTapReturnsToTheMainView()
         {
             DateTime[] t = Device.WriteForecast("LKMT");

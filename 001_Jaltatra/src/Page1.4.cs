@@ -311,15 +311,15 @@ namespace Jaltatra
 
 				this.lastShownInfo = info;
 
-				// Subpages
+				// Subpages; near the end of the data a missing period is shown empty
 
 				WeatherInfo sub1 = DataMgr.GetNextForecast(this.lastShownInfo);
-				UpdateMainScreenSub1(sub1);
-				this.lastShownInfo = sub1;
+				UpdateMainScreenSub1(sub1 != null ? sub1 : new WeatherInfo());
+				if (sub1 != null) this.lastShownInfo = sub1;
 				
 				WeatherInfo sub2 = DataMgr.GetNextForecast(this.lastShownInfo);
-				UpdateMainScreenSub2(sub2);
-				this.lastShownInfo = sub2;
+				UpdateMainScreenSub2(sub2 != null ? sub2 : new WeatherInfo());
+				if (sub2 != null) this.lastShownInfo = sub2;
 
 				this.panelMainSub.Refresh();
 

@@ -188,7 +188,8 @@ namespace Jaltatra
 		/// <summary>
 		/// Writes the small icon path, time and temperature range of the current forecast and the
 		/// next three under the Today registry key, and returns true only when the forecast was
-		/// shown on screen before. Unlike DoWriteForecastForExternals it does not catch exceptions.
+		/// shown on screen before and has those four periods. Unlike DoWriteForecastForExternals
+		/// it does not catch exceptions.
 		/// </summary>
 		public bool WriteForecastToRegistry()
 		{
@@ -198,6 +199,8 @@ namespace Jaltatra
 			{
 				WeatherInfo pNow = DataMgr.GetCurrentForecast();
 				WeatherInfo[] pNext4 = DataMgr.GetNext4Forecasts(pNow);
+				// fewer than four periods left: the Today slots keep what they had
+				if (pNext4 == null) return ret;
 
 				WeatherInfo[] info = new WeatherInfo[4];
 				info[0] = pNow;
