@@ -12,7 +12,12 @@ namespace Jaltatra.Tests
 
         private DataManager Load(string city, params string[] lines)
         {
-            Device.WriteCache(cache, new DateTime(2026, 12, 14, 6, 0, 0), lines);
+            return Load(new DateTime(2026, 12, 14, 6, 0, 0), city, lines);
+        }
+
+        private DataManager Load(DateTime run, string city, params string[] lines)
+        {
+            Device.WriteCache(cache, run, lines);
             DataManager data = new DataManager();
             data.currentCity = city;
             data.Init(cache);
@@ -46,12 +51,9 @@ namespace Jaltatra.Tests
         [Fact]
         public void ForecastsPastNewYearFallInTheNextYear()
         {
-            Device.WriteCache(cache, new DateTime(2026, 12, 31, 18, 0, 0), new[] {
+            DataManager data = Load(new DateTime(2026, 12, 31, 18, 0, 0), "LKMT",
                 "31.12,21:00,50,-2,CALM,0.00,1015,10",
-                "01.01,00:00,50,-2,CALM,0.00,1015,10" });
-            DataManager data = new DataManager();
-            data.currentCity = "LKMT";
-            data.Init(cache);
+                "01.01,00:00,50,-2,CALM,0.00,1015,10");
 
             WeatherInfo[] w = data.forecast.Cast<WeatherInfo>().ToArray();
             Assert.Equal(new DateTime(2026, 12, 31, 21, 0, 0, DateTimeKind.Utc).ToLocalTime(), w[0].time);
