@@ -504,7 +504,7 @@ namespace Jaltatra
 
 		private void menuItemMinimize_Click(object sender, System.EventArgs e)
 		{
-			Page1.ShowWindow(this.Handle, 6);
+			Page1.ShowWindow(this.Handle, SW_MINIMIZED);
 		}
 
 		private void Page1_Activated(object sender, System.EventArgs e)
@@ -548,7 +548,7 @@ namespace Jaltatra
         
 		private void imageClose_Click(object sender, System.EventArgs e)
 		{
-			Page1.ShowWindow(this.Handle, 6);
+			Page1.ShowWindow(this.Handle, SW_MINIMIZED);
 		}
 
 		private void buttonPrev_Click(object sender, System.EventArgs e)

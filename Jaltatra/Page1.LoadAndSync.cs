@@ -177,7 +177,7 @@ namespace Jaltatra
 			// The timer is disabled first so loading runs only once.
 			timerHide.Enabled = false;
 			DoOnLoad();
-			ShowWindow(Handle,6);
+			ShowWindow(Handle, SW_MINIMIZED);
 			invisibleForm = false;
 			Application.DoEvents();
 		}
@@ -267,7 +267,7 @@ namespace Jaltatra
 				// This blocks with no timeout. The loop only ends after an event fires and
 				// stopThreads is then found set.
 				if (WaitForSingleObject(hRefreshEvent, -1)
- == 0)
+ == WAIT_OBJECT_0)
 				{
  
 					// The device is kept awake briefly so the wake-up is handled before it can
@@ -340,7 +340,7 @@ namespace Jaltatra
 				hASUpdateEvent = CreateEvent(0, false, false, "JaltatraASUpdate");
 				hASUpdateNotification = Notify.Notify.SetUserNotification(userNoticication, null);
 				if (WaitForSingleObject(hASUpdateEvent, -1)
- == 0)
+ == WAIT_OBJECT_0)
 				{
  
 					phoneState.UnattendedMode(true);
@@ -521,7 +521,7 @@ namespace Jaltatra
 				hAutoMainUpdateEvent = CreateEvent(0, false, false, "JaltatraMainUpdate");
 				hAutoMainUpdateNotification = Notify.Notify.SetUserNotification(userNoticication, null);
 				if (WaitForSingleObject(hAutoMainUpdateEvent, -1)
- == 0)
+ == WAIT_OBJECT_0)
 				{
  
 					phoneState.UnattendedMode(true);

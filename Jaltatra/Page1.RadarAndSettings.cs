@@ -26,7 +26,7 @@ namespace Jaltatra
             panelRadar.Refresh();
             // Drop all eight cached radar images from the container so their files can be deleted,
             // moved or overwritten during the download.
-            for(int i = 0; i<8; i++) 
+            for(int i = 0; i<maxImages; i++) 
             {   
                 string fileName = radarFile + i.ToString() + ".gif";
                 AlphaImageContainer.RemoveItem(fileName);
