@@ -102,7 +102,7 @@ namespace Jaltatra
 							rk.Close();
 
 							//tohle je srazky
-							double p = (double)wi.precip / 100.0;
+							double p = wi.precip / 100.0;
 							wt = p.ToString() + " mm";
 							rk = Registry.CurrentUser.CreateSubKey(path + n.ToString());
 							rk.SetValue("Precip", wt, RegistryValueKind.String);
@@ -113,8 +113,7 @@ namespace Jaltatra
 							{
 								if (cfgDisplayWindInMS == 1)
 								{
-									int aa = ConvertWindSpeed(wi.windSpeed);
-									wt = wi.windDir + "   " + aa.ToString() + " m/s";
+									wt = wi.windDir + "   " + ConvertWindSpeed(wi.windSpeed).ToString() + " m/s";
 								}
 								else
 								{
@@ -267,7 +266,7 @@ namespace Jaltatra
 			{
 				if (info.precip == 0)
 				{
-					int cc = (int)info.cloudsCover;
+					int cc = info.cloudsCover;
 					//jasno
 					if (cc <= 12)
 					{
@@ -292,7 +291,7 @@ namespace Jaltatra
 				}
 				else
 				{
-					int cc = (int)info.cloudsCover;
+					int cc = info.cloudsCover;
 					if (cc <= 50)
 					{
 						if (PrecipAsSnow(info))
@@ -318,7 +317,7 @@ namespace Jaltatra
 					else if (cc >= 88)
 					{
 						//preci zataze (tohle je spolecne pro snih i ostatni)
-						double p = (double)info.precip / 100.0;
+						double p = info.precip / 100.0;
 						if (PrecipAsSnow(info))
 						{
 							if (p <= 2.0)
@@ -377,7 +376,7 @@ namespace Jaltatra
 			{
 				if (info.precip == 0)
 				{
-					int cc = (int)info.cloudsCover;
+					int cc = info.cloudsCover;
 					//jasno
 					if (cc <= 12)
 					{
@@ -402,7 +401,7 @@ namespace Jaltatra
 				}
 				else
 				{
-					int cc = (int)info.cloudsCover;
+					int cc = info.cloudsCover;
 					if (cc <= 50)
 					{
 						if (PrecipAsSnow(info))
@@ -428,7 +427,7 @@ namespace Jaltatra
 					else if (cc >= 88)
 					{
 						//preci zataze (tohle je spolecne pro snih i ostatni)
-						double p = (double)info.precip / 100.0;
+						double p = info.precip / 100.0;
 						if (PrecipAsSnow(info))
 						{
 							if (p <= 2.0)
@@ -750,7 +749,7 @@ namespace Jaltatra
 				int i;
 
 				for (i = 0; i < numPanels; i++)
-					panels[i].Visible = (i + 1 == this.activePanel) ? true : false;
+					panels[i].Visible = i + 1 == this.activePanel;
 
 				buttonNext.Enabled = true;
 				buttonPrev.Enabled = false;
@@ -952,8 +951,7 @@ namespace Jaltatra
 					Cursor.Current = Cursors.WaitCursor;
 				}
 
-				string finalString = postString;
-				httpRequest = (HttpWebRequest)WebRequest.Create(finalString);
+				httpRequest = (HttpWebRequest)WebRequest.Create(postString);
 				httpRequest.Timeout = (60000);
 				httpRequest.Method = "GET"; 
 
@@ -1045,8 +1043,7 @@ namespace Jaltatra
 			{
 				Cursor.Current = Cursors.WaitCursor;
 
-				string finalString = reqString;
-				httpRequest = (HttpWebRequest)WebRequest.Create(finalString);
+				httpRequest = (HttpWebRequest)WebRequest.Create(reqString);
 				httpRequest.Timeout = (20000);
 				httpRequest.Method = "GET";
 				httpRequest.Referer = referer;

@@ -690,9 +690,7 @@ namespace Jaltatra
 				string t = city + ", " + s;
 				comboBoxCity.Items.Add(t);
 			}
-			string w1 = ((string) DataMgr.cities[DataMgr.currentCity]);
-			string w2 = w1 + ", " + DataMgr.currentCity;
-			comboBoxCity.SelectedItem = w2;
+			comboBoxCity.SelectedItem = (string) DataMgr.cities[DataMgr.currentCity] + ", " + DataMgr.currentCity;
 
 			int comp = (int) DataMgr.compensations[DataMgr.currentCity];
 			string strComp = String.Format("{0}", comp);
@@ -804,7 +802,7 @@ namespace Jaltatra
 						else
 							l.SubItems.Add(w.windDir);
 						// precip is stored in hundredths, so 125 is shown as 1.25.
-						double tmpPr = (double) (w.precip) / 100.0;
+						double tmpPr = w.precip / 100.0;
 						s = String.Format("{0:F}", tmpPr);
 						l.SubItems.Add(s);
 						l.SubItems.Add(w.presure.ToString());

@@ -184,8 +184,7 @@ namespace Jaltatra
 				// stay as they were.
 				if (totalRead < 1024)
 				{
-					Exception ex = new Exception("Invalid data");
-					throw ex;
+					throw new Exception("Invalid data");
 				}
 
 				{
@@ -388,7 +387,7 @@ namespace Jaltatra
 			// Above 15 °C the temperature coefficient becomes 0.5965 and its term drops the wind
 			// factor (fTemp2 = 1). Wind then enters only through the -11.37 term, with speed held
 			// at a minimum of 5.
-			bool warm = (fTemp > 15) ? true : false;
+			bool warm = fTemp > 15;
 
 			double fClFactor = 0.3965;
 			if (warm) fClFactor = 0.5965;

@@ -132,8 +132,7 @@ namespace Jaltatra
             System.IO.BinaryReader webStreamReader = null;
             try
             {
-                String s1 = src;
-                webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(s1);
+                webRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(src);
                 webRequest.Timeout = 60000;
                 webRequest.Method = "GET";
                 webResponse = (System.Net.HttpWebResponse)webRequest.GetResponse();
@@ -170,8 +169,7 @@ namespace Jaltatra
                 if (iToRead < 1024)
                 {
                     // throw error
-                    Exception ex = new Exception("Invalid data");
-                    throw ex;
+                    throw new Exception("Invalid data");
                 }
                 else
                 {

@@ -66,19 +66,10 @@ namespace Jaltatra
                         object o2 = null;
                         if (kind == RegistryValueKind.MultiString)
                         {
-                            string[] o1 = null;
                             if (checkBoxGprs.Checked == true)
-                            {
-                                string[] o = new string[] { "GPRS_bye_if_device_off" };
-                                o1 = o;
-                            }
+                                o2 = new string[] { "GPRS_bye_if_device_off" };
                             else
-                            {
-                                string[] o = new string[] { "~GPRS!" };
-                                o1 = o;
-                            }
-
-                            o2 = o1;
+                                o2 = new string[] { "~GPRS!" };
                         }
                         else
                         {
@@ -369,7 +360,7 @@ namespace Jaltatra
 
                     // Any nonzero Enabled value counts as active. A missing value counts as
                     // inactive.
-                    bool b = ((int)rk.GetValue("Enabled", 0) == 0) ? false : true;
+                    bool b = (int)rk.GetValue("Enabled", 0) != 0;
 
                     checkBoxActivateToday.Checked = b;
                     todayActive = b;

@@ -104,7 +104,7 @@ namespace JaltatraTodayItem
                 int LParam = 0;
 
                 IntPtr parent = GetParent(hWndNative);
-                IntPtr color = SendMessage(parent, WM_DWM_GETCOLOR, (int)wParam, (int)LParam);
+                IntPtr color = SendMessage(parent, WM_DWM_GETCOLOR, wParam, LParam);
 
                 labelColor = ConvertColor(color.ToInt32());
 
