@@ -203,26 +203,26 @@ namespace Jaltatra
       // the running assembly.
       string currentDir = System.IO.Path.GetDirectoryName(modules[0].FullyQualifiedName);
 
-			string cachefile = currentDir + "\\jaltatra.dat";
-      string tmpCacheFile = currentDir + "\\jaltatra.dat_";
+			string citiesFile = currentDir + "\\jaltatra.dat";
+      string tmpCitiesFile = currentDir + "\\jaltatra.dat_";
 
       // A pending jaltatra.dat_ replaces the city file only when jaltatra.dat is absent; otherwise
       // it is deleted.
-      if (File.Exists(tmpCacheFile))
+      if (File.Exists(tmpCitiesFile))
       {
-        if (!File.Exists(cachefile))
-          File.Move(tmpCacheFile, cachefile);
+        if (!File.Exists(citiesFile))
+          File.Move(tmpCitiesFile, citiesFile);
         else
-          File.Delete(tmpCacheFile);
+          File.Delete(tmpCitiesFile);
       }
 
-      if (File.Exists(cachefile))
+      if (File.Exists(citiesFile))
       {
         FileStream f = null;
         StreamReader sr = null;
         try
         {
-          f = new FileStream(cachefile, FileMode.Open);
+          f = new FileStream(citiesFile, FileMode.Open);
           sr = new StreamReader(f, Encoding.UTF8);
 
           String readLine;

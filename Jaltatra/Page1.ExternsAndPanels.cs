@@ -912,11 +912,11 @@ namespace Jaltatra
 			{
 				FileStream fs = new FileStream(radarFileTimestamp, FileMode.Open);
 				fs.Position = 0;
-				StreamReader sw = new StreamReader(fs, System.Text.Encoding.ASCII);
+				StreamReader sr = new StreamReader(fs, System.Text.Encoding.ASCII);
 				// The first line, the write time, is read only to skip to the stamp.
-				string s = sw.ReadLine();
-				actRadStamp = sw.ReadLine();
-				sw.Close();
+				sr.ReadLine();
+				actRadStamp = sr.ReadLine();
+				sr.Close();
 				fs.Close();
 			}
 			else

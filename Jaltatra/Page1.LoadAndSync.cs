@@ -840,12 +840,12 @@ namespace Jaltatra
 		{
 			Module[] moduleList = System.Reflection.Assembly.GetExecutingAssembly().GetModules();
 			string assemblyDir = System.IO.Path.GetDirectoryName(moduleList[0].FullyQualifiedName);
-			assemblyDir += "\\sync.wav";
-			if (File.Exists(assemblyDir) == true)
+			string soundFile = assemblyDir + "\\sync.wav";
+			if (File.Exists(soundFile) == true)
 			{
 				Jaltatra.Player p = new Player();
 				p.Volume = (long) Jaltatra.Player.SndVolume;
-				p.Sound = assemblyDir;
+				p.Sound = soundFile;
 				p.PlaySound();
 			}
 		}

@@ -131,7 +131,7 @@ namespace Jaltatra
 			stamp = stamp.Trim(nulls.ToCharArray());
 			if (stamp.Length < 4) return;
 			
-			// Read actStamp from cache
+			// Read actRadStamp from cache
 			ReadTimestampFile();
 
 			// Compares the untrimmed stamp, the same form stored in actRadStamp at the end of a
@@ -260,9 +260,9 @@ namespace Jaltatra
 				String day = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(
 					dtfi.DayNames[(int)(info.time.DayOfWeek)]);
 
-                String deviceName = (String)DataMgr.cities[DataMgr.currentCity];
-                this.mainHeaderText = deviceName;
-                if (this.activePanel == 1) this.labelCity.Text = deviceName;
+                String cityName = (String)DataMgr.cities[DataMgr.currentCity];
+                this.mainHeaderText = cityName;
+                if (this.activePanel == 1) this.labelCity.Text = cityName;
 
                 this.labelMainHdr.Text = day + "  " + info.time.Hour + ":00";
 
@@ -332,9 +332,9 @@ namespace Jaltatra
 			{
 				this.imageMain.Image = null;
 
-                String deviceName = (String)DataMgr.cities[DataMgr.currentCity];
-                this.mainHeaderText = deviceName;
-                if (this.activePanel == 1) this.labelCity.Text = deviceName;
+                String cityName = (String)DataMgr.cities[DataMgr.currentCity];
+                this.mainHeaderText = cityName;
+                if (this.activePanel == 1) this.labelCity.Text = cityName;
 
 				this.labelMainHdr.Text = "";
                 this.labelMainTemp.Text = "Žádná data!";

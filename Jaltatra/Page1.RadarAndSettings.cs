@@ -10,7 +10,7 @@ namespace Jaltatra
 {
 	public partial class Page1 : System.Windows.Forms.Form
 	{
-        // constants and stuff for sound
+        // actions of EventModify
         public enum EventFlags
         {
             PULSE = 0x00000001,
@@ -140,15 +140,15 @@ namespace Jaltatra
                 webStreamReader = new System.IO.BinaryReader(respStream);
                 byte[] buffer = new byte[8000];
                 bool dataIn = false;
-                int iToRead = 0;
+                int totalRead = 0;
                 // Keep reading until the stream returns 0, which means the response has ended.
                 // The buffer doubles when the next 256 bytes would not fit.
                 while (dataIn == false)
                 {
-                    if (iToRead + 256 > buffer.Length) System.Array.Resize(ref buffer, buffer.Length * 2);
-                    int iTmp = webStreamReader.Read(buffer, iToRead, 256);
-                    iToRead += iTmp;
-                    if (iTmp == 0) dataIn = true;
+                    if (totalRead + 256 > buffer.Length) System.Array.Resize(ref buffer, buffer.Length * 2);
+                    int read = webStreamReader.Read(buffer, totalRead, 256);
+                    totalRead += read;
+                    if (read == 0) dataIn = true;
                 }
                 webStreamReader.Close();
                 webStreamReader = null;
@@ -166,7 +166,7 @@ namespace Jaltatra
                 string actualFile = radarFile + iNo.ToString() + ".gif";
                 // Anything under 1024 bytes is treated as an error reply, not an image. Throwing
                 // here leaves the existing files untouched.
-                if (iToRead < 1024)
+                if (totalRead < 1024)
                 {
                     // throw error
                     throw new Exception("Invalid data");
@@ -203,7 +203,7 @@ namespace Jaltatra
                     System.IO.FileStream fstreamSaveFile = new System.IO.FileStream(actualFile, System.IO.FileMode.Create);
                     fstreamSaveFile.Position = 0;
                     System.IO.BinaryWriter writeFile = new System.IO.BinaryWriter(fstreamSaveFile);
-                    writeFile.Write(buffer, 0, iToRead);
+                    writeFile.Write(buffer, 0, totalRead);
                     writeFile.Close();
                     fstreamSaveFile.Close();
 
@@ -425,43 +425,43 @@ namespace Jaltatra
                 fstreamReadFile.Close();
                 // The file holds DateTime ticks as text on its first line.
                 long lTmp = System.Convert.ToInt64(tmp);
-                DateTime dobr = new DateTime(lTmp);
-                DateTime actual = dobr;
+                DateTime nextSync = new DateTime(lTmp);
+                DateTime lastSync = nextSync;
                 
                 int plus = 0;
 
                 // Rounds up to the next :05 or :35 mark. At 10:40 this adds 25, giving 11:05. At
                 // 10:20 it adds 15, giving 10:35. At 10:03 it adds 2, giving 10:05. At exactly :05
                 // or :35 it adds 0, so the next sync is due immediately.
-                if (dobr.Minute > 35)
+                if (nextSync.Minute > 35)
                 {
-                    plus = (60 - dobr.Minute)+5;
+                    plus = (60 - nextSync.Minute)+5;
                 }
                 else
                 { 
-                    if (dobr.Minute > 5)
+                    if (nextSync.Minute > 5)
                     {
-                        plus = 35 - (dobr.Minute);
+                        plus = 35 - (nextSync.Minute);
                     }
                     else 
                     {
-                        if(dobr.Minute >= 0 && dobr.Minute <= 5)
+                        if(nextSync.Minute >= 0 && nextSync.Minute <= 5)
                         {
-                            plus = 5-dobr.Minute;
+                            plus = 5-nextSync.Minute;
                         }
                     }
                 }
 
-                dobr = dobr.AddMinutes(plus);
+                nextSync = nextSync.AddMinutes(plus);
 
-                labelImageSync.Text = actual.ToShortDateString() + "  " + actual.ToShortTimeString();
-                labelImageSyncNext.Text = dobr.ToShortDateString() + "  " + dobr.ToShortTimeString();
+                labelImageSync.Text = lastSync.ToShortDateString() + "  " + lastSync.ToShortTimeString();
+                labelImageSyncNext.Text = nextSync.ToShortDateString() + "  " + nextSync.ToShortTimeString();
 
-                lastRadSync = actual;
-                nextRadSync = dobr;
+                lastRadSync = lastSync;
+                nextRadSync = nextSync;
 
                 // Green means the next sync is still ahead. Light coral means it is overdue.
-                if (System.DateTime.Now < dobr)
+                if (System.DateTime.Now < nextSync)
                 {
                     // it's not time...
                     labelImageSyncNextText.ForeColor = System.Drawing.Color.Green;
@@ -493,36 +493,36 @@ namespace Jaltatra
                 usReadFile.Close();
                 fstreamReadFile.Close();
                 long lTmp = System.Convert.ToInt64(tmp);
-                DateTime dobr = new DateTime(lTmp);
-                DateTime actual = dobr;
+                DateTime nextSync = new DateTime(lTmp);
+                DateTime lastSync = nextSync;
 
                 int plus = 0;
 
-                if (dobr.Minute > 35)
+                if (nextSync.Minute > 35)
                 {
-                    plus = (60 - dobr.Minute) + 5;
+                    plus = (60 - nextSync.Minute) + 5;
                 }
                 else
                 {
-                    if (dobr.Minute > 5)
+                    if (nextSync.Minute > 5)
                     {
-                        plus = 35 - (dobr.Minute);
+                        plus = 35 - (nextSync.Minute);
                     }
                     else
                     {
-                        if (dobr.Minute >= 0 && dobr.Minute <= 5)
+                        if (nextSync.Minute >= 0 && nextSync.Minute <= 5)
                         {
-                            plus = 5 - dobr.Minute;
+                            plus = 5 - nextSync.Minute;
                         }
                     }
                 }
 
-                dobr = dobr.AddMinutes(plus);
+                nextSync = nextSync.AddMinutes(plus);
 
-                lastRadSync = actual;
-                nextRadSync = dobr;
+                lastRadSync = lastSync;
+                nextRadSync = nextSync;
 
-                if (System.DateTime.Now < dobr)
+                if (System.DateTime.Now < nextSync)
                 {
                     return false;
                 }

@@ -305,12 +305,12 @@ namespace JaltatraTodayItem
             // it is absent.
             System.Reflection.Module[] modules = (System.Reflection.Assembly.GetExecutingAssembly()).GetModules();
             string folder = System.IO.Path.GetDirectoryName(modules[0].FullyQualifiedName);
-            folder = System.IO.Path.Combine(folder, "Jaltatra.exe");
+            string exe = System.IO.Path.Combine(folder, "Jaltatra.exe");
 
-			if (System.IO.File.Exists(folder))
+			if (System.IO.File.Exists(exe))
 			{
                 System.Diagnostics.Process proc = new System.Diagnostics.Process();
-				proc.StartInfo.FileName = folder;
+				proc.StartInfo.FileName = exe;
 				proc.StartInfo.Arguments = null;
 				proc.StartInfo.UseShellExecute = true;
 				proc.Start();
