@@ -425,34 +425,33 @@ namespace Jaltatra
                 fstreamReadFile.Close();
                 // The file holds DateTime ticks as text on its first line.
                 long lTmp = System.Convert.ToInt64(tmp);
-                DateTime nextSync = new DateTime(lTmp);
-                DateTime lastSync = nextSync;
+                DateTime lastSync = new DateTime(lTmp);
                 
                 int plus = 0;
 
                 // Rounds up to the next :05 or :35 mark. At 10:40 this adds 25, giving 11:05. At
                 // 10:20 it adds 15, giving 10:35. At 10:03 it adds 2, giving 10:05. At exactly :05
                 // or :35 it adds 0, so the next sync is due immediately.
-                if (nextSync.Minute > 35)
+                if (lastSync.Minute > 35)
                 {
-                    plus = (60 - nextSync.Minute)+5;
+                    plus = (60 - lastSync.Minute)+5;
                 }
                 else
                 { 
-                    if (nextSync.Minute > 5)
+                    if (lastSync.Minute > 5)
                     {
-                        plus = 35 - (nextSync.Minute);
+                        plus = 35 - (lastSync.Minute);
                     }
                     else 
                     {
-                        if(nextSync.Minute >= 0 && nextSync.Minute <= 5)
+                        if(lastSync.Minute >= 0 && lastSync.Minute <= 5)
                         {
-                            plus = 5-nextSync.Minute;
+                            plus = 5-lastSync.Minute;
                         }
                     }
                 }
 
-                nextSync = nextSync.AddMinutes(plus);
+                DateTime nextSync = lastSync.AddMinutes(plus);
 
                 labelImageSync.Text = lastSync.ToShortDateString() + "  " + lastSync.ToShortTimeString();
                 labelImageSyncNext.Text = nextSync.ToShortDateString() + "  " + nextSync.ToShortTimeString();
@@ -493,31 +492,30 @@ namespace Jaltatra
                 usReadFile.Close();
                 fstreamReadFile.Close();
                 long lTmp = System.Convert.ToInt64(tmp);
-                DateTime nextSync = new DateTime(lTmp);
-                DateTime lastSync = nextSync;
+                DateTime lastSync = new DateTime(lTmp);
 
                 int plus = 0;
 
-                if (nextSync.Minute > 35)
+                if (lastSync.Minute > 35)
                 {
-                    plus = (60 - nextSync.Minute) + 5;
+                    plus = (60 - lastSync.Minute) + 5;
                 }
                 else
                 {
-                    if (nextSync.Minute > 5)
+                    if (lastSync.Minute > 5)
                     {
-                        plus = 35 - (nextSync.Minute);
+                        plus = 35 - (lastSync.Minute);
                     }
                     else
                     {
-                        if (nextSync.Minute >= 0 && nextSync.Minute <= 5)
+                        if (lastSync.Minute >= 0 && lastSync.Minute <= 5)
                         {
-                            plus = 5 - nextSync.Minute;
+                            plus = 5 - lastSync.Minute;
                         }
                     }
                 }
 
-                nextSync = nextSync.AddMinutes(plus);
+                DateTime nextSync = lastSync.AddMinutes(plus);
 
                 lastRadSync = lastSync;
                 nextRadSync = nextSync;
